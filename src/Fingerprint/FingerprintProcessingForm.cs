@@ -21,10 +21,10 @@ namespace Fingerprint {
         /// The algorithms are kept as fields so that parameters changed in the dialogs persist
         /// across images.
         /// </summary>
-        private GradientOrientationExtraction orientationExtraction = new GradientOrientationExtraction();
-        private FingerprintSegmentation segmentation = new FingerprintSegmentation();
-        private FingerprintEnhancementGabor enhancement = new FingerprintEnhancementGabor();
-        private MinutiaExtractionFromSkeleton extraction = new MinutiaExtractionFromSkeleton();
+        private SistemiBiometrici.MyGradientOrientationExtraction orientationExtraction = new SistemiBiometrici.MyGradientOrientationExtraction();
+        private MyFingerprintSegmentation segmentation = new MyFingerprintSegmentation();
+        private SistemiBiometrici.MyFingerprintEnhancementGabor enhancement = new SistemiBiometrici.MyFingerprintEnhancementGabor();
+        private MyMinutiaExtractionFromSkeleton extraction = new MyMinutiaExtractionFromSkeleton();
 
         public FingerprintProcessingForm() {
             InitializeComponent();
