@@ -45,8 +45,8 @@ namespace SistemiBiometrici
         }
 
         /// <summary>
-        /// Filters are built here from the values in effect at construction, so properties changed
-        /// later have no effect on the filter bank.
+        /// Only the default values are set here; Run builds the filter bank from the values in
+        /// effect when it runs, so properties changed later take effect.
         /// </summary>
         private void InitProperties()
         {
@@ -56,8 +56,6 @@ namespace SistemiBiometrici
             this.NumOrientations = defaultNumOrientations;
             this.AspectRatio = defaultAspectRatio;
             this.Strength = defaultStrength;
-
-            this.CreateFilters();
         }
 
         private void CreateFilters()
@@ -86,7 +84,7 @@ namespace SistemiBiometrici
                 double currentOrientation = 0;
                 for (int o = 0; o < NumOrientations; o++)
                 {
-                    filters[fIndex++] = GaborFilter.Create(currentMinimumFrequency, currentOrientation, kernelSize, defaultAspectRatio, defaultStrength, true, spatialStdDev);
+                    filters[fIndex++] = GaborFilter.Create(currentMinimumFrequency, currentOrientation, kernelSize, AspectRatio, Strength, true, spatialStdDev);
                     currentOrientation += orientationStep;
                 }
                 currentMinimumFrequency += frequencyStep;
@@ -95,6 +93,8 @@ namespace SistemiBiometrici
 
         public override void Run()
         {
+            this.CreateFilters();
+
             //Spatially variant filtering
             Image<int> filterIndexMap = new Image<int>(this.InputImage.Width, this.InputImage.Height, -1);
             ImageCursor cursor = new ImageCursor(filterIndexMap);

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
+using BioLab.ImageProcessing;
 using Xunit;
 
 // The tests make controls, which must not run side by side.
@@ -31,6 +32,19 @@ namespace Fingerprint.Tests {
                 }
             }
             return bitmap;
+        }
+
+        /// <summary>
+        /// A square image, flat 200 but where inside holds: there, ridges 8 pixels apart whose
+        /// orientation is angle, counter-clockwise from the x axis as seen on the screen.
+        /// </summary>
+        public static Image<byte> Stripes(int size, double angle, Func<int, int, bool> inside) {
+            Image<byte> image = new Image<byte>(size, size);
+            for (int i = 0; i < image.PixelCount; i++) {
+                int x = i % size, y = i / size;
+                image[i] = inside(x, y) ? (byte)(128 + 100 * Math.Cos(2 * Math.PI * (x * Math.Sin(angle) + y * Math.Cos(angle)) / 8)) : (byte)200;
+            }
+            return image;
         }
 
         public static string CreateFolder(params string[] fileNames) {
