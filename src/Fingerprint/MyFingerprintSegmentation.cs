@@ -34,12 +34,8 @@ namespace Fingerprint
             this.InputImage = inputImage;
         }
 
-        /// <summary>
-        /// This overload sets only WindowSize and Threshold; FillSmallHoles and RemoveSmallBlobs
-        /// keep their field defaults of false.
-        /// </summary>
         public MyFingerprintSegmentation(Image<byte> inputImage, int windowSize, double threshold)
-            : base(inputImage)
+            : this(inputImage)
         {
             this.WindowSize = windowSize;
             this.Threshold = threshold;

@@ -23,6 +23,8 @@ namespace Fingerprint.Tests {
             Image<byte> holed = Stripes(200, 0, (x, y) => (x >= 16 && x < 88 && y >= 16 && y < 184 && !(x >= 40 && x < 64 && y >= 88 && y < 112)) || (x >= 104 && x < 184 && y >= 16 && y < 96));
             Assert.Equal(0, Segment(holed, 0.6, false, false)[98 * 200 + 50]);
             Assert.Equal(255, Segment(holed, 0.6, true, true)[98 * 200 + 50]);
+            // The overload with window size and threshold keeps the closing and opening on.
+            Assert.Equal(255, new MyFingerprintSegmentation(holed, 16, 0.6).Execute()[98 * 200 + 50]);
         }
 
         [Fact]
