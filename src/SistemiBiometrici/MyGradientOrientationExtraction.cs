@@ -45,9 +45,8 @@ namespace SistemiBiometrici
                     sumYY += gy * gy;
                 }
 
-                // Coherence in the range 0 to 1; a flat block with all gradients zero divides 0 by
-                // 0 and gives NaN.
-                double strength = Math.Sqrt((sumXX - sumYY) * (sumXX - sumYY) + 4 * sumXY * sumXY) / (sumXX + sumYY);
+                // Coherence in the range 0 to 1; a flat block with all gradients zero has none.
+                double strength = sumXX + sumYY == 0 ? 0 : Math.Sqrt((sumXX - sumYY) * (sumXX - sumYY) + 4 * sumXY * sumXY) / (sumXX + sumYY);
                 // Atan2 gives twice the gradient angle; adding pi and halving turns it to the
                 // ridge direction, perpendicular to the gradient.
                 this.Result[pixelCounter++] = new Orientation(Orientation.NormalizeRadiants((Math.PI + Math.Atan2(-2 * sumXY, sumXX - sumYY)) / 2), (float)strength);

@@ -219,7 +219,7 @@ namespace BioLab.Biometrics.GUI {
 
     /// <summary>
     /// A fingerprint image with a short line per element of its orientation image; elements
-    /// without an orientation (NaN strength) are left out.
+    /// without an orientation (strength 0) are left out.
     /// </summary>
     public class OrientationImageViewer : ImageViewer {
         private OrientationImage orientationImage;
@@ -248,7 +248,7 @@ namespace BioLab.Biometrics.GUI {
                 float length = orientationImage.Step * ImageScale * 0.4f;
                 for (int i = 0; i < orientationImage.PixelCount; i++) {
                     var orientation = orientationImage[i];
-                    if (!float.IsNaN(orientation.Strength)) {
+                    if (orientation.Strength > 0) {
                         PointF centre = ToControl(orientationImage.OffsetX + i % orientationImage.Width * orientationImage.Step, orientationImage.OffsetY + i / orientationImage.Width * orientationImage.Step);
                         float dx = (float)Math.Cos(orientation.Radiants) * length;
                         float dy = -(float)Math.Sin(orientation.Radiants) * length;

@@ -35,6 +35,8 @@ namespace Fingerprint.Tests {
                 Assert.InRange(centre.Radiants, angle - 0.05, angle + 0.05);
                 Assert.InRange(centre.Strength, 0.9, 1);
             }
+            // A flat block has no orientation: strength 0.
+            Assert.Equal(0, new MyGradientOrientationExtraction(Stripes(64, 0, (x, y) => false), 8, 16).Execute()[0].Strength);
         }
 
         [Fact]
