@@ -14,6 +14,7 @@ using BioLab.ImageProcessing.Contouring;
 using BioLab.Math.Geometry;
 using BioLab.Math;
 using System.Runtime;
+using SistemiBiometrici;
 
 namespace Fingerprint {
     public partial class FingerprintProcessingForm : Form {
@@ -21,9 +22,9 @@ namespace Fingerprint {
         /// The algorithms are kept as fields so that parameters changed in the dialogs persist
         /// across images.
         /// </summary>
-        private SistemiBiometrici.MyGradientOrientationExtraction orientationExtraction = new SistemiBiometrici.MyGradientOrientationExtraction();
+        private MyGradientOrientationExtraction orientationExtraction = new MyGradientOrientationExtraction();
         private MyFingerprintSegmentation segmentation = new MyFingerprintSegmentation();
-        private SistemiBiometrici.MyFingerprintEnhancementGabor enhancement = new SistemiBiometrici.MyFingerprintEnhancementGabor();
+        private MyFingerprintEnhancementGabor enhancement = new MyFingerprintEnhancementGabor();
         private MyMinutiaExtractionFromSkeleton extraction = new MyMinutiaExtractionFromSkeleton();
 
         public FingerprintProcessingForm() {

@@ -113,7 +113,7 @@ namespace Fingerprint
                 {
                     foreach (int index in blockIterator)
                     {
-                        this.Result[index] = (byte)255;
+                        this.Result[index] = 255;
                     }
                 }
             }

@@ -80,8 +80,7 @@ namespace Fingerprint
 
             // Distance of each pixel to the background of FingerprintArea, used to drop points too
             // close to the print border.
-            var distanceTransf = new BioLab.ImageProcessing.Topology.DistanceTransform(this.FingerprintArea, (byte)255, MetricType.Euclidean);
-            Image<int> distanceImage = distanceTransf.Execute();
+            Image<int> distanceImage = new DistanceTransform(this.FingerprintArea, 255, MetricType.Euclidean).Execute();
 
             List<Minutia> minutiae = new List<Minutia>();
 
@@ -110,7 +109,7 @@ namespace Fingerprint
                             type = MinutiaType.Bifurcation;
                             break;
                         default:
-                            System.Diagnostics.Debug.Assert(false);
+                            Debug.Assert(false);
                             break;
                     }
 
@@ -118,7 +117,7 @@ namespace Fingerprint
                     {
                         // The direction comes from following the ridge; quality is always stored
                         // as 0.
-                        minutiae.Add(new Minutia((ushort)cursor.X, (ushort)cursor.Y, direction.Byte, type, (byte)0));
+                        minutiae.Add(new Minutia((ushort)cursor.X, (ushort)cursor.Y, direction.Byte, type, 0));
                     }
                 }
             }
@@ -199,7 +198,7 @@ namespace Fingerprint
             if (initialDirection == -1)
             {
                 previousDirection = -1;
-                p.MoveTo((int)pStart);
+                p.MoveTo(pStart);
             }
             else
             {
@@ -259,7 +258,7 @@ namespace Fingerprint
                         int neighIndex = p.GetAtChessboard(i);
                         // Stops when a neighbour other than the start is a non-plain ridge point,
                         // so the walk does not run into a nearby minutia.
-                        if (neighIndex != (int)pStart && this.InputImage[neighIndex] == this.Foreground && this.crossingNumbers[neighIndex] != 2)
+                        if (neighIndex != pStart && this.InputImage[neighIndex] == this.Foreground && this.crossingNumbers[neighIndex] != 2)
                         {
                             isCrossed = true;
                             break;

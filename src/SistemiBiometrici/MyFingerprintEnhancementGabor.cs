@@ -139,17 +139,16 @@ namespace SistemiBiometrici
             }
             while (cursor.MoveNext());
 
-            ByteToIntContextualConvolution bitic = new ByteToIntContextualConvolution(this.InputImage, filters, filterIndexMap, 0);
-            Image<int> doubleResult = bitic.Execute();
+            Image<int> filteredImage = new ByteToIntContextualConvolution(this.InputImage, filters, filterIndexMap, 0).Execute();
 
-            for (int i = 0; i < doubleResult.PixelCount; i++)
+            for (int i = 0; i < filteredImage.PixelCount; i++)
             {
                 // The filter output is centred on 0; adding 128 shifts it to the middle of the
                 // byte range before conversion.
-                doubleResult[i] += 128;
+                filteredImage[i] += 128;
             }
 
-            this.Result = doubleResult.ToByteImage();
+            this.Result = filteredImage.ToByteImage();
         }
 
         public OrientationImage OrientationImage
