@@ -165,18 +165,18 @@ namespace Fingerprint
                 return new ByteAngle();
             }
 
-            byte[] parralelismIndices = new byte[3];
-            parralelismIndices[0] = (byte)Math.Abs(ByteAngle.CalculateDifference(directions[0], directions[1]));
-            parralelismIndices[1] = (byte)Math.Abs(ByteAngle.CalculateDifference(directions[1], directions[2]));
-            parralelismIndices[2] = (byte)Math.Abs(ByteAngle.CalculateDifference(directions[2], directions[0]));
+            byte[] parallelismIndices = new byte[3];
+            parallelismIndices[0] = (byte)Math.Abs(ByteAngle.CalculateDifference(directions[0], directions[1]));
+            parallelismIndices[1] = (byte)Math.Abs(ByteAngle.CalculateDifference(directions[1], directions[2]));
+            parallelismIndices[2] = (byte)Math.Abs(ByteAngle.CalculateDifference(directions[2], directions[0]));
 
             // The two branches with the smallest angle between them are averaged to give the
             // bifurcation direction.
-            int minParralelismIndex = ArrayUtilities.IndexOfMinimum(parralelismIndices);
+            int minParallelismIndex = ArrayUtilities.IndexOfMinimum(parallelismIndices);
 
             valid = true;
 
-            return ByteAngle.CalculateAverage(directions[minParralelismIndex], directions[(minParralelismIndex + 1) % 3]);
+            return ByteAngle.CalculateAverage(directions[minParallelismIndex], directions[(minParallelismIndex + 1) % 3]);
         }
 
         private ByteAngle FindTerminationDirection(ImageCursor p, out bool valid)
@@ -188,9 +188,9 @@ namespace Fingerprint
             return result;
         }
 
-        private ByteAngle GetRidgeDirection(ImageCursor pStart, sbyte initialDirection, out double lentghFollowed)
+        private ByteAngle GetRidgeDirection(ImageCursor pStart, sbyte initialDirection, out double lengthFollowed)
         {
-            lentghFollowed = 0;
+            lengthFollowed = 0;
 
             sbyte previousDirection;
             ImageCursor p = new ImageCursor(this.InputImage, 1);
@@ -208,7 +208,7 @@ namespace Fingerprint
                 p.MoveTo(pStart.GetAtChessboard(initialDirection));
                 // Straight steps (even chessboard indices) add 1 and diagonal steps add the square
                 // root of 2.
-                lentghFollowed += (initialDirection % 2 == 0) ? 1 : Consts.Sqrt2;
+                lengthFollowed += (initialDirection % 2 == 0) ? 1 : Consts.Sqrt2;
             }
             Debug.Assert(this.InputImage[p] == this.Foreground);
 
@@ -241,8 +241,8 @@ namespace Fingerprint
                 if (currentDirection != -1 && p.MoveToChessboard(currentDirection))
                 {
                     previousDirection = (sbyte)((currentDirection + 4) % 8);
-                    lentghFollowed += (currentDirection % 2 == 0) ? 1 : Consts.Sqrt2;
-                    if (lentghFollowed >= this.RidgeFollowingLength)
+                    lengthFollowed += (currentDirection % 2 == 0) ? 1 : Consts.Sqrt2;
+                    if (lengthFollowed >= this.RidgeFollowingLength)
                     {
                         break;
                     }
